@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sets up one fixed level: Awake writes the shared LevelProperties values, and GenerateNext builds
+/// the track in order.
+/// </summary>
+public class TrackBuilder3x4 : TrackBuilder
+{
+	public override void Awake()
+	{
+		LevelProperties.playerForwardSpeed = 0.17f;
+		LevelProperties.playerHorizontalSpeed = 0.17f;
+		LevelProperties.gravity = 0.3f;
+		LevelProperties.playerSpeedIncreaseRate = 1f;
+		LevelProperties.endOfTrackZ = 200f;
+		LevelProperties.difficultyDecrease = 2;
+		LevelProperties.difficultyIncludeLateralTeleport = false;
+		LevelProperties.trackStartLengthEmpty = 25f;
+		LevelProperties.viewDistance = 33f;
+		LevelProperties.globalFadeOutDistance = 17f;
+		LevelProperties.globalFadeOutSpeed = 0f;
+		LevelProperties.colorChangeSeconds = 5;
+		LevelProperties.currentMusicName = "music3";
+		LevelProperties.currentMusicVolume = 1f;
+		LevelProperties.cameraLookAtType = 0;
+		LevelProperties.cameraCenterXDamping = 0.15f;
+		LevelProperties.cameraCenterYDamping = 1f;
+		LevelProperties.cameraCenterZDamping = 5f;
+		LevelProperties.cameraCenterZDistanceAheadOfPlayer = 4.2f;
+		LevelProperties.mainCameraYDamping = 0.5f;
+		LevelProperties.mainCameraHeightDistance = 9f;
+		LevelProperties.mainCameraDistanceFromCenter = -5.5f;
+		LevelProperties.cameraRotationType = 1;
+		LevelProperties.cameraRotationSpeedHorizontalAxis = 3f;
+		LevelProperties.cameraRotationHorizontalRightMaxAngle = 290f;
+		LevelProperties.cameraRotationHorizontalLeftMaxAngle = 70f;
+		LevelProperties.cameraRotationSpeedVerticalAxis = 5f;
+		LevelProperties.cameraRotationVerticalRightMaxAngle = 330f;
+		LevelProperties.cameraRotationVerticalLeftMaxAngle = 30f;
+		LevelProperties.cameraRotationChangeMinSeconds = 4;
+		LevelProperties.cameraRotationChangeMaxSeconds = 6;
+		LevelProperties.fadeOutDistance = 0f;
+		LevelProperties.transparencySpeed = 0f;
+		// Overrides only some values; the two camera distances are scaled from their normal
+		// values, to -6.6 and 10.8.
+		if (this.difficulty == 1)
+		{
+			LevelProperties.playerForwardSpeed = 0.26f;
+			LevelProperties.playerHorizontalSpeed = 0.22f;
+			LevelProperties.gravity = 0.5f;
+			LevelProperties.difficultyDecrease = 2;
+			LevelProperties.difficultyIncludeLateralTeleport = true;
+			// Becomes 25 * 1.5 = 37.5.
+			LevelProperties.trackStartLengthEmpty *= 1.5f;
+			LevelProperties.colorChangeSeconds = 4;
+			LevelProperties.cameraCenterZDistanceAheadOfPlayer = 6f;
+			LevelProperties.mainCameraDistanceFromCenter *= 1.2f;
+			LevelProperties.mainCameraHeightDistance *= 1.2f;
+			LevelProperties.cameraRotationType = 1;
+			LevelProperties.cameraRotationSpeedHorizontalAxis = 5f;
+			LevelProperties.cameraRotationHorizontalRightMaxAngle = 330f;
+			LevelProperties.cameraRotationHorizontalLeftMaxAngle = 30f;
+			LevelProperties.cameraRotationSpeedVerticalAxis = 6f;
+			LevelProperties.cameraRotationVerticalRightMaxAngle = 300f;
+			LevelProperties.cameraRotationVerticalLeftMaxAngle = 60f;
+			LevelProperties.cameraRotationChangeMinSeconds = 3;
+			LevelProperties.cameraRotationChangeMaxSeconds = 5;
+			LevelProperties.fadeOutDistance = 16f;
+			LevelProperties.transparencySpeed = 0.03f;
+		}
+		// The base Awake runs after the overrides so it sees the final settings.
+		base.Awake();
+	}
+
+	protected override void GenerateNext()
+	{
+		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
+		Slash slashBuilder = base.GetComponent<Slash>();
+		List<GameObject> fadeOutList = new List<GameObject>();
+		float forwardSpeed = 10f;
+		float horizontalSpeed = 3f;
+		float speedMult = 0.05f;
+		if (this.difficulty > 0)
+		{
+			// Forward speed grows more here than in the other setups: 10 * 1.8 = 18, while
+			// horizontal becomes 4.5 and the multiplier 0.075.
+			forwardSpeed *= 1.8f;
+			horizontalSpeed *= 1.5f;
+			speedMult *= 1.5f;
+		}
+		// Pieces append one after another, so reordering these calls reorders the track.
+		wallSimpleBuilder.Generate();
+		slashBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult, this);
+		// Only walls added to fadeOutList become fading walls, and only in the harder variant.
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		wallSimpleBuilder.Generate();
+		base.GetComponent<RampDown>().Generate(2);
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		// This overload takes a leading int and no builder reference, unlike the overload without
+		// a position.
+		wallSimpleBuilder.patternThrust(1, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(2, false);
+		wallSimpleBuilder.patternThrust(0, forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate(1, false));
+		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
+		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(2, false);
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		wallSimpleBuilder.Generate();
+		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		base.GetComponent<Ramp>().Generate(2);
+		base.GetComponent<Ramp>().Generate(3);
+		base.GetComponent<Ramp>().Generate(2);
+		base.GetComponent<ZigZag>().Generate();
+		wallSimpleBuilder.patternThrust(1, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
+		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate(3, false));
+		base.GetComponent<RampDown>().Generate(1);
+		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(1, false);
+		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
+		base.GetComponent<Ramp>().Generate(2);
+		base.GetComponent<GroundSimple>().Generate(5);
+		base.GetComponent<GroundSimple>().Generate();
+		// Consecutive Generate calls with explicit first arguments shape the run of walls;
+		// changing one value alters the pattern.
+		wallSimpleBuilder.Generate(0, false);
+		wallSimpleBuilder.patternThrust(0, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(2, false);
+		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate();
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		wallSimpleBuilder.Generate();
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		wallSimpleBuilder.Generate();
+		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		fadeOutList.Add(wallSimpleBuilder.Generate());
+		if (this.difficulty > 0)
+		{
+			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			{
+				// FadeOutAction is added after the layout is built, using the final fade values
+				// from Awake.
+				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+			}
+		}
+		// Marks the end only once the last piece has been placed.
+		this.SetEndOfTrack();
+	}
+}
