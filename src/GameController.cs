@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.Cloud.Analytics;
 using System.Collections.Generic;
 using System;

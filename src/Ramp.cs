@@ -44,7 +44,7 @@ public class Ramp : MonoBehaviour
         Generate(lanesWithRamp);
     }
 
-    public void Generate(int[] lanesWithRamp)
+    public void Generate(params int[] lanesWithRamp)
     {
         trackBuilder.FillGroundForNextObstacleGap(lanesWithRamp);
 
