@@ -8,6 +8,8 @@ using UnityEngine.UI;
 
 public static class Prefabs
 {
+    private const int RampSteps = 20;
+
     public static void RegisterAll()
     {
         RegisterAudio();
@@ -36,7 +38,7 @@ public static class Prefabs
             // The root's position is the player's foot.
             GameObject root = Tagged("Player", "Player");
             CharacterController cc = root.AddComponent<CharacterController>();
-            cc.stepOffset = 2.1f;
+            cc.stepOffset = 0.5f;
             PlayerCharacterController controller = root.AddComponent<PlayerCharacterController>();
             controller.playerBodyContainer = Child(root, "Body", Vector3.zero).transform;
 
@@ -141,8 +143,21 @@ public static class Prefabs
         // The pivot drops 2 after it.
         Host.RegisterPrefab("RampDown", () => Floor(new GameObject("RampDown"), 0, 2));
 
-        // One lane wide; Ramp moves each clone to its lane's x. stepOffset lets the player climb it.
-        Host.RegisterPrefab("Ramp", () => AddBounds(new GameObject("Ramp"), -1, 1, 0, 2, 0, 2, false));
+        // One lane wide, rising 2 over its 2 slots; Ramp moves each clone to its lane's x. Built
+        // as thin steps, not one 2 high box: CharacterController.velocity counts a step-up, and
+        // PlayerCharacterController feeds velocity.y into the next move, so a 2 unit step in one
+        // frame would launch the player hundreds of units up. Steps no longer than one frame's
+        // advance (0.1 slot at the slowest speed) give the slope's gentle rise and small jump.
+        Host.RegisterPrefab("Ramp", () =>
+        {
+            GameObject root = new GameObject("Ramp");
+            for (int i = 1; i <= RampSteps; i++)
+            {
+                float z = 2f * i / RampSteps;
+                AddBounds(Child(root, "Step", Vector3.zero), -1, 1, 0, z, z - 2f / RampSteps, z, false);
+            }
+            return root;
+        });
 
         // Open lanes 1 and 3.
         Host.RegisterPrefab("Diamond", () =>

@@ -118,7 +118,7 @@ public static class Program
         IEnumerable<GameObject> active = Host.Objects().Where(go => go.activeInHierarchy);
         screen.WriteLine("texts: " + string.Join(", ", active.Where(go => go.GetComponent<Text>() != null)
             .Select(go => "\"" + go.GetComponent<Text>().text + "\" [" + go.transform.root.name + "]")));
-        screen.WriteLine("buttons: " + string.Join(", ", ActiveButtons().Select(b => b.name)));
+        screen.WriteLine("buttons: " + string.Join(", ", ActiveButtons().Select(Describe)));
         GameObject player = GameObject.FindWithTag("Player");
         if (player == null)
         {
@@ -146,22 +146,30 @@ public static class Program
                     box.name, b.min.x, b.max.x, b.min.y, b.max.y, b.min.z, b.max.z)));
             }
         }
-        // Floors with the same width and top that touch along z are shown as one stretch.
-        Bounds? run = null;
-        foreach (Bounds b in floors.OrderBy(f => f.min.x).ThenBy(f => f.max.x).ThenBy(f => f.max.y).ThenBy(f => f.min.z))
+        // Floors of the same width that touch along z at about the same height (flat runs and
+        // ramp steps) are shown as one stretch.
+        List<(Bounds span, float firstTop)> runs = new List<(Bounds, float)>();
+        foreach (Bounds b in floors.OrderBy(f => f.min.x).ThenBy(f => f.max.x).ThenBy(f => f.min.z))
         {
-            if (run.HasValue && Same(run.Value.min.x, b.min.x) && Same(run.Value.max.x, b.max.x) && Same(run.Value.max.y, b.max.y)
-                && b.min.z <= run.Value.max.z + 0.01f)
+            int last = runs.Count - 1;
+            if (last >= 0 && Same(runs[last].span.min.x, b.min.x) && Same(runs[last].span.max.x, b.max.x)
+                && b.min.z <= runs[last].span.max.z + 0.01f && Math.Abs(b.max.y - runs[last].span.max.y) < 0.15f)
             {
-                Bounds r = run.Value;
-                r.max.z = Math.Max(r.max.z, b.max.z);
-                run = r;
+                Bounds span = runs[last].span;
+                span.max.z = Math.Max(span.max.z, b.max.z);
+                span.max.y = b.max.y;
+                runs[last] = (span, runs[last].firstTop);
                 continue;
             }
-            AddFloor(rows, run);
-            run = b;
+            runs.Add((b, b.max.y));
         }
-        AddFloor(rows, run);
+        foreach ((Bounds b, float firstTop) in runs)
+        {
+            string top = Same(firstTop, b.max.y) ? string.Format(CultureInfo.InvariantCulture, "{0:0.0}", firstTop)
+                : string.Format(CultureInfo.InvariantCulture, "{0:0.0}..{1:0.0}", firstTop, b.max.y);
+            rows.Add((b.min.z, string.Format(CultureInfo.InvariantCulture, "  floor x {0:0.0}..{1:0.0} top {2} z {3:0.0}..{4:0.0}",
+                b.min.x, b.max.x, top, b.min.z, b.max.z)));
+        }
         screen.WriteLine("ahead (within " + ahead.ToString(CultureInfo.InvariantCulture) + "):");
         foreach ((float z, string text) row in rows.OrderBy(r => r.z))
         {
@@ -170,18 +178,19 @@ public static class Program
         return screen.ToString().TrimEnd();
     }
 
+    /// <summary>A button's name, with its icon and "dim" when drawn see-through.</summary>
+    static string Describe(Button button)
+    {
+        RawImage image = button.GetComponent<RawImage>();
+        if (image == null)
+        {
+            return button.name;
+        }
+        return button.name + (image.texture ? " [" + image.texture.name + "]" : "") + (image.color.a < 1f ? " (dim)" : "");
+    }
+
     static bool Same(float a, float b)
     {
         return Math.Abs(a - b) < 0.01f;
-    }
-
-    static void AddFloor(List<(float z, string text)> rows, Bounds? floor)
-    {
-        if (floor.HasValue)
-        {
-            Bounds b = floor.Value;
-            rows.Add((b.min.z, string.Format(CultureInfo.InvariantCulture, "  floor x {0:0.0}..{1:0.0} top {2:0.0} z {3:0.0}..{4:0.0}",
-                b.min.x, b.max.x, b.max.y, b.min.z, b.max.z)));
-        }
     }
 }
