@@ -74,13 +74,20 @@ namespace UnityEngine
             Vector3 before = transform.position;
             Vector3 p = before + motion;
             float bestTop = float.MinValue;
+            List<(BoxCollider box, Bounds bounds)> others = new List<(BoxCollider, Bounds)>();
             foreach (BoxCollider box in Host.ActiveColliders())
             {
-                if (box.isTrigger || IsOwn(box))
+                if (!IsOwn(box))
+                {
+                    others.Add((box, box.bounds));
+                }
+            }
+            foreach ((BoxCollider box, Bounds b) in others)
+            {
+                if (box.isTrigger)
                 {
                     continue;
                 }
-                Bounds b = box.bounds;
                 if (p.x >= b.min.x && p.x <= b.max.x && p.z >= b.min.z && p.z <= b.max.z
                     && b.max.y >= p.y && b.max.y <= p.y + stepOffset && b.max.y > bestTop)
                 {
@@ -94,7 +101,7 @@ namespace UnityEngine
             }
             transform.position = p;
             velocity = (p - before) / Time.deltaTime;
-            CheckTriggers();
+            CheckTriggers(others);
         }
 
         bool IsOwn(Component c)
@@ -113,7 +120,7 @@ namespace UnityEngine
         /// Each box of this hierarchy, in child order and at its position at its turn, enters the
         /// active triggers outside the hierarchy that it did not touch after the last move.
         /// </summary>
-        void CheckTriggers()
+        void CheckTriggers(List<(BoxCollider box, Bounds bounds)> others)
         {
             List<BoxCollider> own = new List<BoxCollider>();
             CollectBoxes(transform, own);
@@ -127,9 +134,9 @@ namespace UnityEngine
                 HashSet<BoxCollider> now = new HashSet<BoxCollider>();
                 List<BoxCollider> entered = new List<BoxCollider>();
                 touching.TryGetValue(mine, out HashSet<BoxCollider> before);
-                foreach (BoxCollider other in Host.ActiveColliders())
+                foreach ((BoxCollider other, Bounds otherBounds) in others)
                 {
-                    if (other.isTrigger && !IsOwn(other) && myBounds.Intersects(other.bounds))
+                    if (other.isTrigger && myBounds.Intersects(otherBounds))
                     {
                         now.Add(other);
                         if (before == null || !before.Contains(other))
