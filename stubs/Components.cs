@@ -33,17 +33,13 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Host.Log("sound played: " + (clip ? clip.name : "(no clip)"));
         }
 
         public void Pause()
         {
-            isPlaying = false;
             Host.Log("sound paused: " + (clip ? clip.name : "(no clip)"));
         }
     }

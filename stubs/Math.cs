@@ -21,7 +21,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -42,14 +41,12 @@ namespace UnityEngine
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
 
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public float magnitude { get { return MathF.Sqrt(sqrMagnitude); } }
@@ -328,8 +325,6 @@ namespace UnityEngine
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public static Color Lerp(Color from, Color to, float t)
         {
@@ -399,15 +394,7 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round((double)f, MidpointRounding.ToEven); }
 
         public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
-        public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
-
-        public static float Sqrt(float f) { return MathF.Sqrt(f); }
-
-        public static bool Approximately(float a, float b)
-        {
-            return MathF.Abs(b - a) < Max(1e-6f * Max(MathF.Abs(a), MathF.Abs(b)), float.Epsilon * 8f);
-        }
     }
 
     /// <summary>UnityEngine.Random, backed by one System.Random that the host can reseed.</summary>
@@ -420,12 +407,6 @@ namespace UnityEngine
             generator = new System.Random(seed);
         }
 
-        /// <summary>A value in [0, 1], both ends included.</summary>
-        public static float value
-        {
-            get { return (float)(generator.Next() / (double)(int.MaxValue - 1)); }
-        }
-
         /// <summary>An int in [min, max); min when max &lt;= min.</summary>
         public static int Range(int min, int max)
         {
@@ -435,7 +416,7 @@ namespace UnityEngine
         /// <summary>A float in [min, max], both ends included.</summary>
         public static float Range(float min, float max)
         {
-            return min + (max - min) * value;
+            return min + (max - min) * (float)(generator.Next() / (double)(int.MaxValue - 1));
         }
     }
 }

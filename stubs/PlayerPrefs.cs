@@ -72,18 +72,5 @@ namespace UnityEngine
             values[key] = value;
             Save();
         }
-
-        public static bool HasKey(string key)
-        {
-            EnsureLoaded();
-            return values.ContainsKey(key);
-        }
-
-        public static void DeleteAll()
-        {
-            EnsureLoaded();
-            values.Clear();
-            Save();
-        }
     }
 }
