@@ -226,12 +226,14 @@ public static class Prefabs
 
         // Ground, the source in lane 0 (Portal.Generate shifts it), a gap with no floor, then the
         // destination above its platform. TrackBuilder divides PortalSource's y scale by the z
-        // stretch, so its box starts at the child's origin and is 2 high.
+        // stretch, so its box starts at the child's origin. It is 6 high: after a ramp the player
+        // leaps about 2.5 above the ground (velocity.y carries over), and a 2 high source let it
+        // fly over the portal into the gap.
         Host.RegisterPrefab("Portal", () =>
         {
             GameObject root = new GameObject("Portal");
             Floor(Child(root, "Ground", Vector3.zero), 0, 3);
-            AddBox(Child(root, "PortalSource", new Vector3(-4, 0, 2.5f)), new Vector3(0, 1, 0), new Vector3(2, 2, 1), true);
+            AddBox(Child(root, "PortalSource", new Vector3(-4, 0, 2.5f)), new Vector3(0, 3, 0), new Vector3(2, 6, 1), true);
             Child(root, "PortalDestination", new Vector3(-4, 0.13f, 6.5f));
             Floor(Child(root, "PortalDestinationPlatform", Vector3.zero), 6, 9);
             return root;

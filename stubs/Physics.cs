@@ -57,7 +57,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Move moves, then stands on the highest solid top under its x,z that lies between its foot
-    /// (the object's position) and stepOffset above it; there is no sideways blocking.
+    /// (the object's position) and stepOffset above the higher of its foot before and after the
+    /// move, so a fast fall lands instead of passing through; there is no sideways blocking.
     /// </summary>
     public class CharacterController : Collider
     {
@@ -89,7 +90,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (p.x >= b.min.x && p.x <= b.max.x && p.z >= b.min.z && p.z <= b.max.z
-                    && b.max.y >= p.y && b.max.y <= p.y + stepOffset && b.max.y > bestTop)
+                    && b.max.y >= p.y && b.max.y <= Mathf.Max(p.y, before.y) + stepOffset && b.max.y > bestTop)
                 {
                     bestTop = b.max.y;
                 }
