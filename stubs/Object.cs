@@ -165,9 +165,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponent(require.m_Type0) == null)
+                if (GetComponent(require.requiredType) == null)
                 {
-                    AddComponent(require.m_Type0);
+                    AddComponent(require.requiredType);
                 }
             }
             Component component = AddComponentRaw(type);
@@ -337,11 +337,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
+        public Type requiredType;
 
         public RequireComponent(Type requiredComponent)
         {
-            m_Type0 = requiredComponent;
+            requiredType = requiredComponent;
         }
     }
 }
