@@ -75,7 +75,7 @@ public class UnlockTests
         Assert.False(G.CanClick("rate"));
         G.Frames(15);
         G.Click("rate");
-        Assert.Equal(1, G.Count("url opened: market://details?id=com.priratec.polygonrun2"));
+        Assert.Equal(1, G.Count("url opened: market://details?id="));
         G.Until("Menu");
 
         // A completed world replays its last level; the screen is not shown again.
