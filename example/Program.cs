@@ -88,6 +88,7 @@ public static class Program
     /// <summary>Presses the active button with that name, calling what its scene wires to it.</summary>
     public static string Click(string name)
     {
+        Host.RunStarts();
         Button button = ActiveButtons().FirstOrDefault(b => b.name == name);
         if (button == null)
         {
@@ -113,6 +114,7 @@ public static class Program
     /// <summary>The screen: scene, time, active texts and buttons, player, and the colliders ahead.</summary>
     public static string Look()
     {
+        Host.RunStarts();
         StringWriter screen = new StringWriter(CultureInfo.InvariantCulture);
         screen.WriteLine("scene: {0}  time: {1:0.00}", Host.SceneName, UnityEngine.Time.time);
         IEnumerable<GameObject> active = Host.Objects().Where(go => go.activeInHierarchy);

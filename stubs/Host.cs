@@ -209,7 +209,8 @@ namespace UnityEngine
             }
         }
 
-        static void RunStarts()
+        /// <summary>Start for the scripts that are awake and have not started, as a frame does first.</summary>
+        public static void RunStarts()
         {
             for (int pass = 0; pass < 100; pass++)
             {
