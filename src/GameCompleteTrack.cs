@@ -84,9 +84,8 @@ public class GameCompleteTrack : TrackBuilder
 
     protected override void GenerateNext()
     {
-        // Random.Range is evaluated again on every pass, so the loop count is not fixed to one
-        // draw.
-        for (int i = 0; i < Random.Range(10, 15); i++)
+        int segments = Random.Range(10, 15);
+        for (int i = 0; i < segments; i++)
         {
             int rand = Random.Range(0, 100);
             // Integer roll 0..99: 86-99 gives a ramp down, 71-85 a full ramp, the rest ground.
@@ -109,7 +108,8 @@ public class GameCompleteTrack : TrackBuilder
         // The last argument is 2 or 3, since Random.Range(1, 3) yields 1 or 2.
         GetComponent<Portal>().Generate(currentPortalPosition, lastPosition, Random.Range(1, 3) + 1);
 
-        for (int i = 0; i < Random.Range(10, 20); i++)
+        int ramps = Random.Range(10, 20);
+        for (int i = 0; i < ramps; i++)
         {
             if (Random.Range(0, 100) < 80)
             {

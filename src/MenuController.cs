@@ -39,6 +39,11 @@ public class MenuController : MonoBehaviour {
 	/// </summary>
 	private float lastKeyPressedTime;
 
+	/// <summary>
+	/// Whether the music button was down at the last poll, so a held press toggles music once.
+	/// </summary>
+	private bool musicButtonHeld;
+
 	// Use this for initialization
 	void Start () {
 		lastKeyPressedTime = Time.time;
@@ -218,8 +223,8 @@ public class MenuController : MonoBehaviour {
 
 	/// <summary>
 	/// Polls at most once every 0.13 s, so a held key or stick steps through worlds at a fixed
-	/// rate. Only the first matching branch runs per poll, so direction takes priority over
-	/// confirm.
+	/// rate, while the music button toggles once per press. Only the first matching branch runs
+	/// per poll, so direction takes priority over confirm.
 	/// </summary>
 	void HandleControllers()
 	{
@@ -253,7 +258,10 @@ public class MenuController : MonoBehaviour {
 		}
 		else if (Input.GetKey(KeyCode.JoystickButton3))
 		{
-			ToggleMusic();
+			if (!musicButtonHeld)
+			{
+				ToggleMusic();
+			}
 		}
 		else if (Input.GetKey(KeyCode.JoystickButton2))
 		{
@@ -263,6 +271,7 @@ public class MenuController : MonoBehaviour {
 		{
 			sceneLoader.LoadPurchaseScene();
 		}
+		musicButtonHeld = Input.GetKey(KeyCode.JoystickButton3);
 	}
 
 	private void UpdateButtonMuteImages()

@@ -89,9 +89,8 @@ public class PurchasesTrack : TrackBuilder
 
     protected override void GenerateNext()
     {
-        // Random.Range is evaluated again on every loop check, so the number of iterations is not
-        // one fixed draw from 10 to 14.
-        for (int i = 0; i < Random.Range(10, 15); i++)
+        int segments = Random.Range(10, 15);
+        for (int i = 0; i < segments; i++)
         {
             int rnd = Random.Range(0, 100);
 
@@ -115,7 +114,8 @@ public class PurchasesTrack : TrackBuilder
         // Int range 1..3 gives 1 or 2, so the last argument is 2 or 3.
         GetComponent<Portal>().Generate(currentPortalPosition, portalPosition, UnityEngine.Random.Range(1, 3) + 1);
 
-        for (int i = 0; i < Random.Range(10, 20); i++)
+        int ramps = Random.Range(10, 20);
+        for (int i = 0; i < ramps; i++)
         {
             if (Random.Range(0, 100) < 80)
             {
