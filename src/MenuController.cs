@@ -57,10 +57,10 @@ public class MenuController : MonoBehaviour {
 		sceneLoader = GameObject.FindWithTag("SceneLoader").GetComponent<SceneLoader>();
 		unityAdsIntegration = GameObject.FindWithTag("UnityAdsIntegration").GetComponent<UnityAdsIntegration>();
 
-		musicActiveTexture = (Texture) Resources.Load("Audio/music-icon") as Texture;
-		musicMutedTexture = (Texture) Resources.Load("Audio/music-mute-icon") as Texture;
-		audioActiveTexture = (Texture) Resources.Load("Audio/sound-icon") as Texture;
-		audioMutedTexture = (Texture) Resources.Load("Audio/sound-mute-icon") as Texture;
+		musicActiveTexture = Resources.Load("Audio/music-icon") as Texture;
+		musicMutedTexture = Resources.Load("Audio/music-mute-icon") as Texture;
+		audioActiveTexture = Resources.Load("Audio/sound-icon") as Texture;
+		audioMutedTexture = Resources.Load("Audio/sound-mute-icon") as Texture;
 
 		// The mute images are refreshed only when both buttons are assigned.
 		if (musicMuteButton && audioMuteButton)

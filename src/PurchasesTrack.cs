@@ -100,7 +100,7 @@ public class PurchasesTrack : TrackBuilder
             }
             else if (rnd > 70)
             {
-                GetComponent<global::Ramp>().GenerateFull();
+                GetComponent<Ramp>().GenerateFull();
             }
             else
             {
@@ -123,7 +123,7 @@ public class PurchasesTrack : TrackBuilder
             }
             else
             {
-                GetComponent<global::Ramp>().GenerateFull();
+                GetComponent<Ramp>().GenerateFull();
             }
         }
 

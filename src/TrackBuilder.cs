@@ -45,7 +45,7 @@ public abstract class TrackBuilder : MonoBehaviour
         // fits in the same number of slots whatever the speeds.
         scaleZFactor = LevelProperties.playerForwardSpeed / LevelProperties.playerHorizontalSpeed;
 
-        player = (GameObject)Instantiate((GameObject)Resources.Load("Player"));
+        player = (GameObject)Instantiate(Resources.Load("Player"));
         player.transform.position = new Vector3(0.1f, 0.13f, 0f);
         PlayerCharacterController characterController = player.GetComponent<PlayerCharacterController>();
         characterController.forwardSpeed = LevelProperties.playerForwardSpeed;

@@ -77,8 +77,8 @@ public class TrackBuilder3x3 : TrackBuilder
 
 	protected override void GenerateNext()
 	{
-		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
-		Slash slashBuilder = base.GetComponent<Slash>();
+		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
+		Slash slashBuilder = GetComponent<Slash>();
 		List<GameObject> fadeOutList = new List<GameObject>();
 		// Speeds for thrusting obstacles; the harder variant gives 15, 4.5 and 0.075.
 		float forwardSpeed = 10f;
@@ -100,30 +100,30 @@ public class TrackBuilder3x3 : TrackBuilder
 		wallSimpleBuilder.Generate();
 		// Walls kept in this list get a FadeOutAction only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		base.GetComponent<RampDown>().Generate(2);
+		GetComponent<RampDown>().Generate(2);
 		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.GenerateZigZag();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		base.GetComponent<Ramp>().Generate();
-		base.GetComponent<Ramp>().Generate();
-		base.GetComponent<GroundSimple>().Generate(4);
+		GetComponent<Ramp>().Generate();
+		GetComponent<Ramp>().Generate();
+		GetComponent<GroundSimple>().Generate(4);
 		slashBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.patternThrustThenOneStill(2, 3, 2, forwardSpeed, horizontalSpeed, speedMult, this);
 		wallSimpleBuilder.patternThrustThenOneStill(2, 0, 1, forwardSpeed, horizontalSpeed, speedMult, this);
 		slashBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		base.GetComponent<Slash>().patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
+		GetComponent<Slash>().patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
 		wallSimpleBuilder.Generate();
-		base.GetComponent<Ramp>().Generate();
+		GetComponent<Ramp>().Generate();
 		wallSimpleBuilder.patternThrustThenOneStill(2, 1, 2, forwardSpeed, horizontalSpeed, speedMult, this);
 		// Random.Range with int bounds excludes the upper one, so this picks 1 or 2.
 		fadeOutList.Add(wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false));
 		if (this.difficulty > 0)
 		{
-			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			foreach (GameObject successfulWall in fadeOutList)
 			{
 				// Fade settings are read here, after Awake, so the harder values of 16 and 0.03
 				// apply.

@@ -75,8 +75,8 @@ public class TrackBuilder3x4 : TrackBuilder
 
 	protected override void GenerateNext()
 	{
-		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
-		Slash slashBuilder = base.GetComponent<Slash>();
+		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
+		Slash slashBuilder = GetComponent<Slash>();
 		List<GameObject> fadeOutList = new List<GameObject>();
 		float forwardSpeed = 10f;
 		float horizontalSpeed = 3f;
@@ -95,7 +95,7 @@ public class TrackBuilder3x4 : TrackBuilder
 		// Only walls added to fadeOutList become fading walls, and only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.Generate();
-		base.GetComponent<RampDown>().Generate(2);
+		GetComponent<RampDown>().Generate(2);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		// This overload takes a leading int and no builder reference, unlike the overload without
 		// a position.
@@ -111,24 +111,24 @@ public class TrackBuilder3x4 : TrackBuilder
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		base.GetComponent<Ramp>().Generate(2);
-		base.GetComponent<Ramp>().Generate(3);
-		base.GetComponent<Ramp>().Generate(2);
-		base.GetComponent<ZigZag>().Generate();
+		GetComponent<Ramp>().Generate(2);
+		GetComponent<Ramp>().Generate(3);
+		GetComponent<Ramp>().Generate(2);
+		GetComponent<ZigZag>().Generate();
 		wallSimpleBuilder.patternThrust(1, forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
 		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate(3, false));
-		base.GetComponent<RampDown>().Generate(1);
+		GetComponent<RampDown>().Generate(1);
 		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.Generate(1, false);
 		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
-		base.GetComponent<Ramp>().Generate(2);
-		base.GetComponent<GroundSimple>().Generate(5);
-		base.GetComponent<GroundSimple>().Generate();
+		GetComponent<Ramp>().Generate(2);
+		GetComponent<GroundSimple>().Generate(5);
+		GetComponent<GroundSimple>().Generate();
 		// Consecutive Generate calls with explicit first arguments shape the run of walls;
 		// changing one value alters the pattern.
 		wallSimpleBuilder.Generate(0, false);
@@ -145,7 +145,7 @@ public class TrackBuilder3x4 : TrackBuilder
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		if (this.difficulty > 0)
 		{
-			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			foreach (GameObject successfulWall in fadeOutList)
 			{
 				// FadeOutAction is added after the layout is built, using the final fade values
 				// from Awake.

@@ -76,29 +76,29 @@ public class TrackBuilder4x1 : TrackBuilder
 
 	protected override void GenerateNext()
 	{
-		Diamond diamondBuilder = base.GetComponent<Diamond>();
-		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
-		Portal portalBuilder = base.GetComponent<Portal>();
-		Slash slashBuilder = base.GetComponent<Slash>();
+		Diamond diamondBuilder = GetComponent<Diamond>();
+		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
+		Portal portalBuilder = GetComponent<Portal>();
+		Slash slashBuilder = GetComponent<Slash>();
 		List<GameObject> fadeOutList = new List<GameObject>();
 		wallSimpleBuilder.Generate(4, false);
 		// Added to the list so it fades only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate(0, false));
-		base.GetComponent<GroundSimple>().Generate(4);
+		GetComponent<GroundSimple>().Generate(4);
 		// Arguments are passed as given; each Generate call places its piece after the previous
 		// one.
 		portalBuilder.Generate(1, 3, 3f, -1);
-		base.GetComponent<GroundSimple>().Generate(2);
+		GetComponent<GroundSimple>().Generate(2);
 		wallSimpleBuilder.Generate();
-		base.GetComponent<GroundSimple>().Generate(2);
-		base.GetComponent<Ramp>().GenerateFull();
+		GetComponent<GroundSimple>().Generate(2);
+		GetComponent<Ramp>().GenerateFull();
 		diamondBuilder.Generate();
 		wallSimpleBuilder.Generate(0, false);
 		fadeOutList.Add(wallSimpleBuilder.Generate(4, false));
 		wallSimpleBuilder.Generate(0, false);
 		// A second portal with different arguments from the first.
 		portalBuilder.Generate(2, 3, 12f, -25);
-		base.GetComponent<GroundSimple>().Generate(7);
+		GetComponent<GroundSimple>().Generate(7);
 		wallSimpleBuilder.Generate(4, false);
 		fadeOutList.Add(wallSimpleBuilder.Generate(1, false));
 		slashBuilder.GenerateConsecutives(2, false);
@@ -106,7 +106,7 @@ public class TrackBuilder4x1 : TrackBuilder
 		wallSimpleBuilder.Generate(0, false);
 		if (this.difficulty > 0)
 		{
-			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			foreach (GameObject successfulWall in fadeOutList)
 			{
 				// Each listed wall gets its own FadeOutAction with fade distance 16 and speed 0.03
 				// from Awake.

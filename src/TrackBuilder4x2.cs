@@ -74,8 +74,8 @@ public class TrackBuilder4x2 : TrackBuilder
 
 	protected override void GenerateNext()
 	{
-		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
-		Portal portalBuilder = base.GetComponent<Portal>();
+		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
+		Portal portalBuilder = GetComponent<Portal>();
 		List<GameObject> fadeOutList = new List<GameObject>();
 		// Moving-wall speeds; the harder variant gives 18, 6 and 0.045.
 		float forwardSpeed = 12f;
@@ -94,16 +94,16 @@ public class TrackBuilder4x2 : TrackBuilder
 		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate(4, false));
 		wallSimpleBuilder.Generate(0, false);
-		base.GetComponent<GroundSimple>().Generate(1);
-		base.GetComponent<Ramp>().GenerateFull();
-		base.GetComponent<GroundSimple>().Generate(3);
+		GetComponent<GroundSimple>().Generate(1);
+		GetComponent<Ramp>().GenerateFull();
+		GetComponent<GroundSimple>().Generate(3);
 		// Both random arguments exclude their upper bound, giving 0 to 4 and 1 to 2.
 		portalBuilder.Generate(UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(1, 3), 12f, -10);
-		base.GetComponent<GroundSimple>().Generate(4);
+		GetComponent<GroundSimple>().Generate(4);
 		wallSimpleBuilder.Generate(0, false);
 		wallSimpleBuilder.Generate(4, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.Generate(0, false);
-		base.GetComponent<RampDown>().Generate(2);
+		GetComponent<RampDown>().Generate(2);
 		// This flag is global and is changed while pieces are placed, so the walls built after
 		// each change follow the new value. It is set back to true before the plain walls at 0 and
 		// 4.
@@ -134,10 +134,10 @@ public class TrackBuilder4x2 : TrackBuilder
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		portalBuilder.Generate(3, 1, 2f, 0);
-		base.GetComponent<Slash>().GenerateConsecutives(2, false);
+		GetComponent<Slash>().GenerateConsecutives(2, false);
 		if (this.difficulty > 0)
 		{
-			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			foreach (GameObject successfulWall in fadeOutList)
 			{
 				// The fade is added to walls whose thrust action was set earlier, if both were
 				// given to the same wall.

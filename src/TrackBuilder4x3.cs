@@ -75,8 +75,8 @@ public class TrackBuilder4x3 : TrackBuilder
 
 	protected override void GenerateNext()
 	{
-		WallSimple wallSimpleBuilder = base.GetComponent<WallSimple>();
-		Portal portalBuilder = base.GetComponent<Portal>();
+		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
+		Portal portalBuilder = GetComponent<Portal>();
 		List<GameObject> fadeOutList = new List<GameObject>();
 		// Moving-wall speeds; the harder variant gives 16.5, 6 and 0.045.
 		float forwardSpeed = 11f;
@@ -95,21 +95,18 @@ public class TrackBuilder4x3 : TrackBuilder
 		wallSimpleBuilder.Generate(3, false);
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate(1, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
-		base.GetComponent<GroundSimple>().Generate(1);
+		GetComponent<GroundSimple>().Generate(1);
 		// Ramp takes an int array here; this one passes a single 1.
-		base.GetComponent<Ramp>().Generate(new int[]
-		{
-			1
-		});
-		base.GetComponent<GroundSimple>().Generate(3);
+		GetComponent<Ramp>().Generate(new int[] { 1 });
+		GetComponent<GroundSimple>().Generate(3);
 		// A two-argument portal overload, unlike the four-argument calls used later.
 		portalBuilder.Generate(12f, -10);
-		base.GetComponent<GroundSimple>().Generate(4);
+		GetComponent<GroundSimple>().Generate(4);
 		wallSimpleBuilder.Generate(2, false);
 		fadeOutList.Add(wallSimpleBuilder.Generate(0, false));
 		wallSimpleBuilder.Generate(4, false);
 		wallSimpleBuilder.Generate(0, false);
-		base.GetComponent<RampDown>().Generate(2);
+		GetComponent<RampDown>().Generate(2);
 		// Lateral teleport is switched off around the plain Generate() walls and back on around
 		// the walls at 0 and 4. The global flag stays false after line 628.
 		LevelProperties.difficultyIncludeLateralTeleport = false;
@@ -121,7 +118,7 @@ public class TrackBuilder4x3 : TrackBuilder
 		LevelProperties.difficultyIncludeLateralTeleport = false;
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		base.GetComponent<RampDown>().Generate(1);
+		GetComponent<RampDown>().Generate(1);
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
 		wallSimpleBuilder.Generate();
@@ -131,25 +128,22 @@ public class TrackBuilder4x3 : TrackBuilder
 		LevelProperties.difficultyIncludeLateralTeleport = false;
 		// A portal with a negative float and a positive int, the reverse signs of the earlier one.
 		portalBuilder.Generate(-1f, 10);
-		base.GetComponent<GroundSimple>().Generate(7);
+		GetComponent<GroundSimple>().Generate(7);
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate(3, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
-		base.GetComponent<Ramp>().Generate(new int[]
-		{
-			3
-		});
+		GetComponent<Ramp>().Generate(new int[] { 3 });
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		portalBuilder.Generate(3, 1, 2f, 0);
-		base.GetComponent<GroundSimple>().Generate(3);
+		GetComponent<GroundSimple>().Generate(3);
 		portalBuilder.Generate(1, 4, 2f, 0);
 		if (this.difficulty > 0)
 		{
-			foreach (UnityEngine.GameObject successfulWall in fadeOutList)
+			foreach (GameObject successfulWall in fadeOutList)
 			{
 				// The fade is applied only in the harder variant, with the values from Awake.
 				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

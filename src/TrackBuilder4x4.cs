@@ -99,9 +99,9 @@ public class TrackBuilder4x4 : TrackBuilder
 	
 		// Generators are components on this same object; each Generate call appends a piece after
 		// the previous one, so call order is track order.
-		WallSimple wallSimple = GetComponent<WallSimple>() as WallSimple;
-		Portal portal = GetComponent<Portal>() as Portal;
-		Slash slash = GetComponent<Slash>() as Slash;
+		WallSimple wallSimple = GetComponent<WallSimple>();
+		Portal portal = GetComponent<Portal>();
+		Slash slash = GetComponent<Slash>();
 		
 		GameObject item;
 		// Collects only the pieces that should fade on the hard setting; pieces not added here

@@ -86,12 +86,12 @@ public class TrackBuilder5x1 : TrackBuilder
 	protected override void GenerateNext()
 	{
 		
-		Diamond diamond = GetComponent<Diamond>() as Diamond;
-		WallSimple wallSimple = GetComponent<WallSimple>() as WallSimple;
-		Portal portal = GetComponent<Portal>() as Portal;
-		RampDown rampDown = GetComponent<RampDown>() as RampDown;
-		GroundSimple groundSimple = GetComponent<GroundSimple>() as GroundSimple;
-		Triangle triangle = GetComponent<Triangle>() as Triangle;
+		Diamond diamond = GetComponent<Diamond>();
+		WallSimple wallSimple = GetComponent<WallSimple>();
+		Portal portal = GetComponent<Portal>();
+		RampDown rampDown = GetComponent<RampDown>();
+		GroundSimple groundSimple = GetComponent<GroundSimple>();
+		Triangle triangle = GetComponent<Triangle>();
 		
 		
 		System.Collections.Generic.List<GameObject> generatedItems = 

@@ -85,13 +85,13 @@ public class TrackBuilder5x2 : TrackBuilder
 	protected override void GenerateNext()
 	{
 		
-		WallSimple wallSimple = GetComponent<WallSimple>() as WallSimple;
-		Portal portal = GetComponent<Portal>() as Portal;
-		Ramp ramp = GetComponent<Ramp>() as Ramp;
-		RampDown rampDown = GetComponent<RampDown>() as RampDown;
-		GroundSimple groundSimple = GetComponent<GroundSimple>() as GroundSimple;
-		Triangle triangle = GetComponent<Triangle>() as Triangle;
-		Slash slash = GetComponent<Slash>() as Slash;
+		WallSimple wallSimple = GetComponent<WallSimple>();
+		Portal portal = GetComponent<Portal>();
+		Ramp ramp = GetComponent<Ramp>();
+		RampDown rampDown = GetComponent<RampDown>();
+		GroundSimple groundSimple = GetComponent<GroundSimple>();
+		Triangle triangle = GetComponent<Triangle>();
+		Slash slash = GetComponent<Slash>();
 		
 		System.Collections.Generic.List<GameObject> generatedItems = 
 			new System.Collections.Generic.List<GameObject>();

@@ -85,13 +85,13 @@ public class TrackBuilder5x3 : TrackBuilder
 	protected override void GenerateNext()
 	{
 		
-		WallSimple wallSimple = GetComponent<WallSimple>() as WallSimple;
-		Portal portal = GetComponent<Portal>() as Portal;
-		Slash slash = GetComponent<Slash>() as Slash;
-		RampDown rampDown = GetComponent<RampDown>() as RampDown;
-		GroundSimple groundSimple = GetComponent<GroundSimple>() as GroundSimple;
-		Triangle triangle = GetComponent<Triangle>() as Triangle;
-		Pyramid pyramid = GetComponent<Pyramid>() as Pyramid;
+		WallSimple wallSimple = GetComponent<WallSimple>();
+		Portal portal = GetComponent<Portal>();
+		Slash slash = GetComponent<Slash>();
+		RampDown rampDown = GetComponent<RampDown>();
+		GroundSimple groundSimple = GetComponent<GroundSimple>();
+		Triangle triangle = GetComponent<Triangle>();
+		Pyramid pyramid = GetComponent<Pyramid>();
 		
 		System.Collections.Generic.List<GameObject> generatedItems = 
 			new System.Collections.Generic.List<GameObject>();
