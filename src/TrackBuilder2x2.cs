@@ -85,25 +85,25 @@ public class TrackBuilder2x2 : TrackBuilder
 		base.PreTrackGeneration ();
 		// Collects the walls that fade out as the player nears on hard mode. Only the return
 		// values of Generate that are added here are affected.
-		List<GameObject> importantTransformations = new List<GameObject>();
+		List<GameObject> fadeOutList = new List<GameObject>();
 		// Pieces are laid in call order, so moving a call moves that obstacle along the track.
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<RampDown> ().Generate (2);
 		this.GetComponent<Slash> ().GenerateConsecutives (2, true);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<GroundSimple> ().Generate (2);
 		this.GetComponent<Ramp> ().GenerateFull ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<GroundSimple> ().Generate (2);
 		this.GetComponent<RampDown> ().Generate (4);
 		this.GetComponent<WallSimple> ().GenerateZigZagInverted ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<Slash> ().GenerateConsecutives (2, true);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<Diamond> ().Generate ();
 		this.GetComponent<Slash> ().GenerateConsecutives (2, false);
 		
@@ -111,7 +111,7 @@ public class TrackBuilder2x2 : TrackBuilder
 		// skipped entirely.
 		if (difficulty > 0)
 		{
-			foreach (GameObject g in importantTransformations)
+			foreach (GameObject g in fadeOutList)
 			{
 				FadeOutAction fadeOutAction = g.AddComponent<FadeOutAction>();
 				fadeOutAction.SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

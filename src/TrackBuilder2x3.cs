@@ -76,31 +76,31 @@ public class TrackBuilder2x3 : TrackBuilder
 	protected override void PreTrackGeneration ()
 	{
 		base.PreTrackGeneration ();
-		List<GameObject> importantTransformations = new List<GameObject>();
+		List<GameObject> fadeOutList = new List<GameObject>();
 		// The ramp takes an explicit int array, {1,3}, instead of the full width that GenerateFull
 		// gives.
 		this.GetComponent<Ramp> ().Generate (new int[]{1,3});
 		this.GetComponent<GroundSimple> ().Generate (2);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<WallSimple> ().GenerateZigZag ();
 		this.GetComponent<ZigZag> ().Generate (false, false);
 		this.GetComponent<Ramp> ().GenerateFull ();
 		this.GetComponent<Slash> ().GenerateConsecutives (3, false);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<Slash> ().GenerateConsecutives (2, true);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		// Five walls fade on hard mode; the walls between them stay solid, so a visible wall comes
 		// before each faded one.
 		if (difficulty > 0)
 		{
-			foreach (GameObject g in importantTransformations)
+			foreach (GameObject g in fadeOutList)
 			{
 				FadeOutAction fadeOutAction = g.AddComponent<FadeOutAction>();
 				fadeOutAction.SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

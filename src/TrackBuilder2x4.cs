@@ -76,15 +76,15 @@ public class TrackBuilder2x4 : TrackBuilder
 	protected override void PreTrackGeneration ()
 	{
 		base.PreTrackGeneration ();
-		List<GameObject> importantTransformations = new List<GameObject>();
+		List<GameObject> fadeOutList = new List<GameObject>();
 		this.GetComponent<Ramp> ().GenerateFull ();
 		this.GetComponent<GroundSimple> ().Generate (4);
 		this.GetComponent<Slash> ().GenerateConsecutives (3, false);
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<WallSimple> ().GenerateZigZag ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		// Four single slashes with the first flag true, true, false, false make a short fixed
 		// pattern instead of using GenerateConsecutives.
 		this.GetComponent<Slash> ().Generate (true, false);
@@ -92,10 +92,10 @@ public class TrackBuilder2x4 : TrackBuilder
 		this.GetComponent<Slash> ().Generate (false, false);
 		this.GetComponent<Slash> ().Generate (false, false);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<Slash> ().GenerateConsecutives (2, true);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
 		// ZigZag is called here with no arguments, unlike the (false, false) call in 2x3.
 		this.GetComponent<ZigZag> ().Generate ();
@@ -103,14 +103,14 @@ public class TrackBuilder2x4 : TrackBuilder
 		// A longer down ramp of 6, so the last collected walls sit lower.
 		this.GetComponent<RampDown> ().Generate (6);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<Slash> ().GenerateConsecutives (2, false);
 
 		// Seven walls fade on hard mode, the most of any layout here.
 		if (difficulty > 0)
 		{
-			foreach (GameObject g in importantTransformations)
+			foreach (GameObject g in fadeOutList)
 			{
 				FadeOutAction fadeOutAction = g.AddComponent<FadeOutAction>();
 				fadeOutAction.SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

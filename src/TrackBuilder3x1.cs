@@ -79,47 +79,47 @@ public class TrackBuilder3x1 : TrackBuilder
 		// The same WallSimple component is cached for patternThrust, and the Generate calls fetch
 		// it again.
 		WallSimple wallSimple = this.GetComponent<WallSimple> ();
-		List<GameObject> importantTransformations = new List<GameObject>();
-		// Thrust settings for patternThrust. On hard mode each is multiplied by 1.5: velocity 18,
-		// rotation 6, timeLate 0.075.
-		float velocity = 12;
-		float rotation = 4;
-		float timeLate = 0.05f;
+		List<GameObject> fadeOutList = new List<GameObject>();
+		// Thrust settings for patternThrust. On hard mode each is multiplied by 1.5: distanceFromPlayer
+		// 18, distanceFromTarget 6, thrustSpeed 0.075.
+		float distanceFromPlayer = 12;
+		float distanceFromTarget = 4;
+		float thrustSpeed = 0.05f;
 		if (difficulty > 0)
 		{
-			velocity = velocity*1.5f;
-			rotation = rotation*1.5f;
-			timeLate = timeLate*1.5f;
+			distanceFromPlayer = distanceFromPlayer*1.5f;
+			distanceFromTarget = distanceFromTarget*1.5f;
+			thrustSpeed = thrustSpeed*1.5f;
 		}
 		// Unity's integer Random.Range excludes the maximum, so Range(0, 1) always returns 0 and
 		// Range(3, 4) always returns 3.
 		this.GetComponent<WallSimple> ().Generate (Random.Range (0, 1), false);
-		wallSimple.patternThrust (2, velocity, rotation, timeLate);
+		wallSimple.patternThrust (2, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<WallSimple> ().Generate (Random.Range (3, 4), false);
-		importantTransformations.Add(this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add(this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
 		// Range(1, 3) gives a count of 1 or 2, never 3.
-		wallSimple.patternThrust (Random.Range (1, 3), velocity, rotation, timeLate);
-		importantTransformations.Add(this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (Random.Range (1, 3), distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add(this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<RampDown> ().Generate (3);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (3, velocity, rotation, timeLate);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (3, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<WallSimple> ().Generate ();
-		wallSimple.patternThrust (2, velocity, rotation, timeLate);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (2, distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<RampDown> ().Generate (2);
 		this.GetComponent<Slash> ().GenerateConsecutives (2, false);
 		this.GetComponent<RampDown> ().Generate (2);
 		this.GetComponent<WallSimple> ().Generate ();
-		wallSimple.patternThrust (1, velocity, rotation, timeLate);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (3, velocity, rotation, timeLate);
+		wallSimple.patternThrust (1, distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (3, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<WallSimple> ().Generate ();
 
 		if (difficulty > 0)
 		{
-			foreach (GameObject g in importantTransformations)
+			foreach (GameObject g in fadeOutList)
 			{
 				FadeOutAction fadeOutAction = g.AddComponent<FadeOutAction>();
 				fadeOutAction.SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

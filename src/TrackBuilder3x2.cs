@@ -77,54 +77,55 @@ public class TrackBuilder3x2 : TrackBuilder
 		// count argument.
 		WallSimple wallSimple = this.GetComponent<WallSimple> ();
 		Slash slash = this.GetComponent<Slash> ();
-		List<GameObject> importantTransformations = new List<GameObject>();
+		List<GameObject> fadeOutList = new List<GameObject>();
 		this.GetComponent<RampDown> ().Generate (1);
 		this.GetComponent<WallSimple> ().Generate ();
 		// Range(1, 3) gives 1 or 2, because the integer maximum is excluded.
 		this.GetComponent<WallSimple> ().Generate (Random.Range (1, 3), false);
-		// Hard mode multiplies these by 1.5: velocity 16.5, rotation 4.5, timeLate 0.075.
-		float velocity = 11.0f;
-		float rotation = 3.0f;
-		float timeLate = 0.05f;
+		// Hard mode multiplies these by 1.5: distanceFromPlayer 16.5, distanceFromTarget 4.5,
+		// thrustSpeed 0.075.
+		float distanceFromPlayer = 11.0f;
+		float distanceFromTarget = 3.0f;
+		float thrustSpeed = 0.05f;
 		if (difficulty > 0)
 		{
-			velocity = velocity*1.5f;
-			rotation = rotation*1.5f;
-			timeLate = timeLate*1.5f;
+			distanceFromPlayer = distanceFromPlayer*1.5f;
+			distanceFromTarget = distanceFromTarget*1.5f;
+			thrustSpeed = thrustSpeed*1.5f;
 		}
 		// The thrust values must be set before this first use, which is why they are declared
 		// above.
-		slash.patternThrust (2, velocity, rotation, timeLate, this);
-		importantTransformations.Add(this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (velocity, rotation, timeLate);
+		slash.patternThrust (2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		fadeOutList.Add(this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add(this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (velocity, rotation, timeLate);
+		fadeOutList.Add(this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<RampDown> ().Generate (2);
-		wallSimple.patternThrust (velocity, rotation, timeLate);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
 		this.GetComponent<WallSimple> ().Generate ();
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (velocity, rotation, timeLate);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (velocity, rotation, timeLate);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		this.GetComponent<WallSimple> ().Generate ();
 		this.GetComponent<Ramp> ().Generate ();
 		// Moves the pivot before the ground run, so the six ground pieces and everything after
 		// start from the shifted position.
 		MovePivot (5, 0);
 		this.GetComponent<GroundSimple> ().Generate (6);
-		slash.patternThrust (3, velocity, rotation, timeLate, this);
-		wallSimple.patternThrust (velocity, rotation, timeLate);
-		wallSimple.patternThrust (velocity, rotation, timeLate);
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		importantTransformations.Add (this.GetComponent<WallSimple> ().Generate ());
-		wallSimple.patternThrust (velocity, rotation, timeLate);
-		wallSimple.patternThrust (velocity, rotation, timeLate);
+		slash.patternThrust (3, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		fadeOutList.Add (this.GetComponent<WallSimple> ().Generate ());
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimple.patternThrust (distanceFromPlayer, distanceFromTarget, thrustSpeed);
 
 		if (difficulty > 0)
 		{
-			foreach (GameObject g in importantTransformations)
+			foreach (GameObject g in fadeOutList)
 			{
 				FadeOutAction fadeOutAction = g.AddComponent<FadeOutAction>();
 				fadeOutAction.SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);

@@ -80,54 +80,54 @@ public class TrackBuilder3x3 : TrackBuilder
 		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
 		Slash slashBuilder = GetComponent<Slash>();
 		List<GameObject> fadeOutList = new List<GameObject>();
-		// Speeds for thrusting obstacles; the harder variant gives 15, 4.5 and 0.075.
-		float forwardSpeed = 10f;
-		float horizontalSpeed = 3f;
-		float speedMult = 0.05f;
+		// Thrust settings for the moving obstacles; the harder variant gives 15, 4.5 and 0.075.
+		float distanceFromPlayer = 10f;
+		float distanceFromTarget = 3f;
+		float thrustSpeed = 0.05f;
 		if (this.difficulty > 0)
 		{
-			forwardSpeed *= 1.5f;
-			horizontalSpeed *= 1.5f;
-			speedMult *= 1.5f;
+			distanceFromPlayer *= 1.5f;
+			distanceFromTarget *= 1.5f;
+			thrustSpeed *= 1.5f;
 		}
 		// Each call appends at the current track end, so the order of calls is the order of
 		// obstacles along the track.
 		wallSimpleBuilder.Generate(3, false);
-		wallSimpleBuilder.patternThrustThenOneStill(2, 1, 0, forwardSpeed, horizontalSpeed, speedMult, this);
-		wallSimpleBuilder.patternThrustThenOneStill(2, 3, 4, forwardSpeed, horizontalSpeed, speedMult, this);
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrustThenOneStill(2, 1, 0, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		wallSimpleBuilder.patternThrustThenOneStill(2, 3, 4, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		// Walls kept in this list get a FadeOutAction only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		GetComponent<RampDown>().Generate(2);
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.GenerateZigZag();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		GetComponent<Ramp>().Generate();
 		GetComponent<Ramp>().Generate();
 		GetComponent<GroundSimple>().Generate(4);
-		slashBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
+		slashBuilder.patternThrust(2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		wallSimpleBuilder.patternThrustThenOneStill(2, 3, 2, forwardSpeed, horizontalSpeed, speedMult, this);
-		wallSimpleBuilder.patternThrustThenOneStill(2, 0, 1, forwardSpeed, horizontalSpeed, speedMult, this);
-		slashBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
+		wallSimpleBuilder.patternThrustThenOneStill(2, 3, 2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		wallSimpleBuilder.patternThrustThenOneStill(2, 0, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+		slashBuilder.patternThrust(2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		GetComponent<Slash>().patternThrust(2, forwardSpeed, horizontalSpeed, speedMult, this);
+		GetComponent<Slash>().patternThrust(2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 		wallSimpleBuilder.Generate();
 		GetComponent<Ramp>().Generate();
-		wallSimpleBuilder.patternThrustThenOneStill(2, 1, 2, forwardSpeed, horizontalSpeed, speedMult, this);
+		wallSimpleBuilder.patternThrustThenOneStill(2, 1, 2, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 		// Random.Range with int bounds excludes the upper one, so this picks 1 or 2.
 		fadeOutList.Add(wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false));
 		if (this.difficulty > 0)
 		{
-			foreach (GameObject successfulWall in fadeOutList)
+			foreach (GameObject wall in fadeOutList)
 			{
 				// Fade settings are read here, after Awake, so the harder values of 16 and 0.03
 				// apply.
-				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+				wall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
 			}
 		}
 		// Called only after every piece is placed, so the end covers the whole layout.

@@ -78,20 +78,20 @@ public class TrackBuilder3x4 : TrackBuilder
 		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
 		Slash slashBuilder = GetComponent<Slash>();
 		List<GameObject> fadeOutList = new List<GameObject>();
-		float forwardSpeed = 10f;
-		float horizontalSpeed = 3f;
-		float speedMult = 0.05f;
+		float distanceFromPlayer = 10f;
+		float distanceFromTarget = 3f;
+		float thrustSpeed = 0.05f;
 		if (this.difficulty > 0)
 		{
-			// Forward speed grows more here than in the other setups: 10 * 1.8 = 18, while
-			// horizontal becomes 4.5 and the multiplier 0.075.
-			forwardSpeed *= 1.8f;
-			horizontalSpeed *= 1.5f;
-			speedMult *= 1.5f;
+			// The distance from the player grows more here than in the other setups: 10 * 1.8 =
+			// 18, while the target distance becomes 4.5 and the thrust speed 0.075.
+			distanceFromPlayer *= 1.8f;
+			distanceFromTarget *= 1.5f;
+			thrustSpeed *= 1.5f;
 		}
 		// Pieces append one after another, so reordering these calls reorders the track.
 		wallSimpleBuilder.Generate();
-		slashBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult, this);
+		slashBuilder.patternThrust(3, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 		// Only walls added to fadeOutList become fading walls, and only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.Generate();
@@ -99,32 +99,32 @@ public class TrackBuilder3x4 : TrackBuilder
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		// This overload takes a leading int and no builder reference, unlike the overload without
 		// a position.
-		wallSimpleBuilder.patternThrust(1, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(1, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(2, false);
-		wallSimpleBuilder.patternThrust(0, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(0, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(1, false));
-		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(3, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
-		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(4, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(2, false);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		GetComponent<Ramp>().Generate(2);
 		GetComponent<Ramp>().Generate(3);
 		GetComponent<Ramp>().Generate(2);
 		GetComponent<ZigZag>().Generate();
-		wallSimpleBuilder.patternThrust(1, forwardSpeed, horizontalSpeed, speedMult);
-		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(1, distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimpleBuilder.patternThrust(3, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
-		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(4, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(3, false));
 		GetComponent<RampDown>().Generate(1);
-		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
-		wallSimpleBuilder.patternThrust(2, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(4, distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimpleBuilder.patternThrust(2, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(1, false);
-		wallSimpleBuilder.patternThrust(3, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(3, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(2, false));
 		GetComponent<Ramp>().Generate(2);
 		GetComponent<GroundSimple>().Generate(5);
@@ -132,24 +132,24 @@ public class TrackBuilder3x4 : TrackBuilder
 		// Consecutive Generate calls with explicit first arguments shape the run of walls;
 		// changing one value alters the pattern.
 		wallSimpleBuilder.Generate(0, false);
-		wallSimpleBuilder.patternThrust(0, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(0, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(2, false);
-		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
-		wallSimpleBuilder.patternThrust(4, forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(4, distanceFromPlayer, distanceFromTarget, thrustSpeed);
+		wallSimpleBuilder.patternThrust(4, distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.patternThrust(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.patternThrust(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		if (this.difficulty > 0)
 		{
-			foreach (GameObject successfulWall in fadeOutList)
+			foreach (GameObject wall in fadeOutList)
 			{
 				// FadeOutAction is added after the layout is built, using the final fade values
 				// from Awake.
-				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+				wall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
 			}
 		}
 		// Marks the end only once the last piece has been placed.

@@ -106,11 +106,11 @@ public class TrackBuilder4x1 : TrackBuilder
 		wallSimpleBuilder.Generate(0, false);
 		if (this.difficulty > 0)
 		{
-			foreach (GameObject successfulWall in fadeOutList)
+			foreach (GameObject wall in fadeOutList)
 			{
 				// Each listed wall gets its own FadeOutAction with fade distance 16 and speed 0.03
 				// from Awake.
-				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+				wall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
 			}
 		}
 		// Marks the end of the track after the last wall.

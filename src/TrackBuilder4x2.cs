@@ -77,21 +77,21 @@ public class TrackBuilder4x2 : TrackBuilder
 		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
 		Portal portalBuilder = GetComponent<Portal>();
 		List<GameObject> fadeOutList = new List<GameObject>();
-		// Moving-wall speeds; the harder variant gives 18, 6 and 0.045.
-		float forwardSpeed = 12f;
-		float horizontalSpeed = 4f;
-		float speedMult = 0.03f;
+		// Thrust settings for the moving walls; the harder variant gives 18, 6 and 0.045.
+		float distanceFromPlayer = 12f;
+		float distanceFromTarget = 4f;
+		float thrustSpeed = 0.03f;
 		if (this.difficulty > 0)
 		{
-			forwardSpeed *= 1.5f;
-			horizontalSpeed *= 1.5f;
-			speedMult *= 1.5f;
+			distanceFromPlayer *= 1.5f;
+			distanceFromTarget *= 1.5f;
+			thrustSpeed *= 1.5f;
 		}
 		// Random.Range(1, 3) with ints gives 1 or 2; the new wall thrusts toward the player.
-		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(0, false));
 		wallSimpleBuilder.Generate(4, false);
-		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate(4, false));
 		wallSimpleBuilder.Generate(0, false);
 		GetComponent<GroundSimple>().Generate(1);
@@ -101,25 +101,25 @@ public class TrackBuilder4x2 : TrackBuilder
 		portalBuilder.Generate(UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(1, 3), 12f, -10);
 		GetComponent<GroundSimple>().Generate(4);
 		wallSimpleBuilder.Generate(0, false);
-		wallSimpleBuilder.Generate(4, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(4, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(0, false);
 		GetComponent<RampDown>().Generate(2);
 		// This flag is global and is changed while pieces are placed, so the walls built after
 		// each change follow the new value. It is set back to true before the plain walls at 0 and
 		// 4.
 		LevelProperties.difficultyIncludeLateralTeleport = false;
-		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		LevelProperties.difficultyIncludeLateralTeleport = true;
 		wallSimpleBuilder.Generate(0, false);
 		wallSimpleBuilder.Generate(4, false);
 		LevelProperties.difficultyIncludeLateralTeleport = false;
-		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(UnityEngine.Random.Range(1, 3), false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		LevelProperties.difficultyIncludeLateralTeleport = true;
 		wallSimpleBuilder.Generate(4, false);
@@ -128,20 +128,20 @@ public class TrackBuilder4x2 : TrackBuilder
 		LevelProperties.difficultyIncludeLateralTeleport = false;
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
-		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		portalBuilder.Generate(3, 1, 2f, 0);
 		GetComponent<Slash>().GenerateConsecutives(2, false);
 		if (this.difficulty > 0)
 		{
-			foreach (GameObject successfulWall in fadeOutList)
+			foreach (GameObject wall in fadeOutList)
 			{
 				// The fade is added to walls whose thrust action was set earlier, if both were
 				// given to the same wall.
-				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+				wall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
 			}
 		}
 		// Marks the end after the final slashes.

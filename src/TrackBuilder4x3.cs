@@ -78,23 +78,23 @@ public class TrackBuilder4x3 : TrackBuilder
 		WallSimple wallSimpleBuilder = GetComponent<WallSimple>();
 		Portal portalBuilder = GetComponent<Portal>();
 		List<GameObject> fadeOutList = new List<GameObject>();
-		// Moving-wall speeds; the harder variant gives 16.5, 6 and 0.045.
-		float forwardSpeed = 11f;
-		float horizontalSpeed = 4f;
-		float speedMult = 0.03f;
+		// Thrust settings for the moving walls; the harder variant gives 16.5, 6 and 0.045.
+		float distanceFromPlayer = 11f;
+		float distanceFromTarget = 4f;
+		float thrustSpeed = 0.03f;
 		if (this.difficulty > 0)
 		{
-			forwardSpeed *= 1.5f;
-			horizontalSpeed *= 1.5f;
-			speedMult *= 1.5f;
+			distanceFromPlayer *= 1.5f;
+			distanceFromTarget *= 1.5f;
+			thrustSpeed *= 1.5f;
 		}
 		wallSimpleBuilder.Generate(1, false);
-		wallSimpleBuilder.Generate(2, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(2, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(4, false);
-		wallSimpleBuilder.Generate(1, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(1, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate(3, false);
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.Generate(1, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(1, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		GetComponent<GroundSimple>().Generate(1);
 		// Ramp takes an int array here; this one passes a single 1.
 		GetComponent<Ramp>().Generate(new int[] { 1 });
@@ -108,7 +108,7 @@ public class TrackBuilder4x3 : TrackBuilder
 		wallSimpleBuilder.Generate(0, false);
 		GetComponent<RampDown>().Generate(2);
 		// Lateral teleport is switched off around the plain Generate() walls and back on around
-		// the walls at 0 and 4. The global flag stays false after line 628.
+		// the walls at 0 and 4. The global flag is left false.
 		LevelProperties.difficultyIncludeLateralTeleport = false;
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		fadeOutList.Add(wallSimpleBuilder.Generate());
@@ -120,7 +120,7 @@ public class TrackBuilder4x3 : TrackBuilder
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		GetComponent<RampDown>().Generate(1);
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		wallSimpleBuilder.Generate();
 		LevelProperties.difficultyIncludeLateralTeleport = true;
 		wallSimpleBuilder.Generate(0, false);
@@ -131,11 +131,11 @@ public class TrackBuilder4x3 : TrackBuilder
 		GetComponent<GroundSimple>().Generate(7);
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.Generate(3, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate(3, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		GetComponent<Ramp>().Generate(new int[] { 3 });
 		wallSimpleBuilder.Generate();
 		wallSimpleBuilder.Generate();
-		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(forwardSpeed, horizontalSpeed, speedMult);
+		wallSimpleBuilder.Generate().AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		fadeOutList.Add(wallSimpleBuilder.Generate());
 		portalBuilder.Generate(3, 1, 2f, 0);
@@ -143,10 +143,10 @@ public class TrackBuilder4x3 : TrackBuilder
 		portalBuilder.Generate(1, 4, 2f, 0);
 		if (this.difficulty > 0)
 		{
-			foreach (GameObject successfulWall in fadeOutList)
+			foreach (GameObject wall in fadeOutList)
 			{
 				// The fade is applied only in the harder variant, with the values from Awake.
-				successfulWall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
+				wall.AddComponent<FadeOutAction>().SetProperties(LevelProperties.fadeOutDistance, LevelProperties.transparencySpeed);
 			}
 		}
 		// Marks the end after the last portal.

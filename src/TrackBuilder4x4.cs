@@ -106,18 +106,18 @@ public class TrackBuilder4x4 : TrackBuilder
 		GameObject item;
 		// Collects only the pieces that should fade on the hard setting; pieces not added here
 		// never fade.
-		System.Collections.Generic.List<GameObject> generatedItems = 
+		System.Collections.Generic.List<GameObject> fadeOutList = 
 			new System.Collections.Generic.List<GameObject>();
 		
 		float thrustAgainstPlayerActionDistance = 10.0f;
-		float thrustAgainstPlayerActionHeight = 4.0f;
+		float thrustAgainstPlayerActionTargetDistance = 4.0f;
 		float thrustAgainstPlayerActionSpeed = 0.033f;
-		// Thrust grows by 1.5 on harder settings: distance 10 becomes 15, height 4 becomes 6,
+		// Thrust grows by 1.5 on harder settings: distance 10 becomes 15, target distance 4 becomes 6,
 		// speed 0.033 becomes 0.0495.
 		if(difficulty > 0)
 		{
 			thrustAgainstPlayerActionDistance *= 1.5f;
-			thrustAgainstPlayerActionHeight *= 1.5f;
+			thrustAgainstPlayerActionTargetDistance *= 1.5f;
 			thrustAgainstPlayerActionSpeed *= 1.5f;
 		}
 
@@ -137,7 +137,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(new int[] {2});
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		// PATTERN 3
@@ -145,7 +145,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(new int[] {0, 4});
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		// PATTERN 4
@@ -153,7 +153,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(new int[] {1, 3});
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		// PATTERN 5
@@ -165,7 +165,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(Random.Range(1, 3));
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate(2);
 		
@@ -189,7 +189,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(3);
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-				              thrustAgainstPlayerActionHeight,
+				              thrustAgainstPlayerActionTargetDistance,
 				              thrustAgainstPlayerActionSpeed);
 
 		wallSimple.Generate();
@@ -210,24 +210,24 @@ public class TrackBuilder4x4 : TrackBuilder
 		// PATTERN 12
 		GetComponent<GroundSimple>().Generate(6);
 		
-		// Thrust distance here is a fixed 6 and does not scale with difficulty, unlike the height
-		// and speed.
+		// Thrust distance here is a fixed 6 and does not scale with difficulty, unlike the target
+		// distance and speed.
 		item = GetComponent<Slash>().Generate(true);
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(6,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		item = GetComponent<Slash>().Generate(false, true);
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(6,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		item = GetComponent<Slash>().Generate(true, true);
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(6,
-			              thrustAgainstPlayerActionHeight,
+			              thrustAgainstPlayerActionTargetDistance,
 			              thrustAgainstPlayerActionSpeed);
 		
 		// PATTERN 13
@@ -249,7 +249,7 @@ public class TrackBuilder4x4 : TrackBuilder
 
 		
 		wallSimple.Generate();
-		generatedItems.Add(wallSimple.Generate());
+		fadeOutList.Add(wallSimple.Generate());
 		
 		// PATTERN 17
 		portal.Generate(12, -10);
@@ -263,21 +263,21 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(Random.Range(1, 3));
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-				              thrustAgainstPlayerActionHeight,
+				              thrustAgainstPlayerActionTargetDistance,
 				              thrustAgainstPlayerActionSpeed);
 
-		generatedItems.Add(wallSimple.Generate());
+		fadeOutList.Add(wallSimple.Generate());
 		
 		item = wallSimple.Generate(Random.Range(1, 3));
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-				              thrustAgainstPlayerActionHeight,
+				              thrustAgainstPlayerActionTargetDistance,
 				              thrustAgainstPlayerActionSpeed);
 
 		item = wallSimple.Generate(Random.Range(1, 3));
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-				              thrustAgainstPlayerActionHeight,
+				              thrustAgainstPlayerActionTargetDistance,
 				              thrustAgainstPlayerActionSpeed);
 
 		wallSimple.Generate();
@@ -285,7 +285,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		item = wallSimple.Generate(Random.Range(1, 3));
 		item.AddComponent<ThrustAgainstPlayerAction>().
 			SetProperties(thrustAgainstPlayerActionDistance,
-				              thrustAgainstPlayerActionHeight,
+				              thrustAgainstPlayerActionTargetDistance,
 				              thrustAgainstPlayerActionSpeed);
 
 		LevelProperties.difficultyIncludeLateralTeleport = true;
@@ -294,7 +294,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		wallSimple.Generate(4);
 		
 		wallSimple.Generate(4);
-		generatedItems.Add(wallSimple.Generate(0));
+		fadeOutList.Add(wallSimple.Generate(0));
 		
 		LevelProperties.difficultyIncludeLateralTeleport = false;
 		
@@ -303,7 +303,7 @@ public class TrackBuilder4x4 : TrackBuilder
 		if(difficulty > 0)
 		{
 			// Runs after all pieces exist, so the fade list must be complete before this loop.
-			foreach(var gameObj in generatedItems)
+			foreach(var gameObj in fadeOutList)
 			{
 				gameObj.AddComponent<FadeOutAction>().
 					SetProperties(LevelProperties.fadeOutDistance, 

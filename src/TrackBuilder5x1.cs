@@ -94,15 +94,15 @@ public class TrackBuilder5x1 : TrackBuilder
 		Triangle triangle = GetComponent<Triangle>();
 		
 		
-		System.Collections.Generic.List<GameObject> generatedItems = 
+		System.Collections.Generic.List<GameObject> fadeOutList = 
 			new System.Collections.Generic.List<GameObject>();
 		
-		// Harder settings widen the follow range 1.0 to 1.2 and the thrust distance 10 to 15.
-		float followPlayerOverXMaxDistance = 1.0f;
+		// Harder settings raise the follow speed 1.0 to 1.2 and the thrust distance 10 to 15.
+		float followPlayerOverXSpeed = 1.0f;
 		float thrustAgainstPlayerActionDistance = 10.0f;
 		if(difficulty > 0)
 		{
-			followPlayerOverXMaxDistance *= 1.2f;
+			followPlayerOverXSpeed *= 1.2f;
 			thrustAgainstPlayerActionDistance *= 1.5f;
 		}
 
@@ -118,21 +118,20 @@ public class TrackBuilder5x1 : TrackBuilder
 		wallSimple.patternStrafe(1, -1, thrustAgainstPlayerActionDistance, this); //parameters: +1 = to the right, -1 = to the left
 		SetLastGap(new int[] {0});
 		// Added to the fade list, so on the hard setting this wall fades as the player nears it.
-		generatedItems.Add(wallSimple.Generate(2));
+		fadeOutList.Add(wallSimple.Generate(2));
 		groundSimple.Generate(4);
 		
 		// PATTERN 2
 		wallSimple.patternStrafeAlternate2(thrustAgainstPlayerActionDistance, this);
-		// Follow speed argument stays 20 on both settings; only the maximum sideways distance
-		// scales.
+		// The follow range stays 20 on both settings; only the follow speed scales.
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		wallSimple.Generate(1);
 		groundSimple.Generate(2);
 		
 		// PATTERN 3
 		wallSimple.patternStrafe(2, -1, thrustAgainstPlayerActionDistance, this);
-		generatedItems.Add(wallSimple.Generate(3));
+		fadeOutList.Add(wallSimple.Generate(3));
 		groundSimple.Generate();
 		rampDown.Generate(2);
 		
@@ -143,20 +142,20 @@ public class TrackBuilder5x1 : TrackBuilder
 		// PATTERN 5
 		GameObject obj = triangle.Generate();
 		obj.AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		portal.Generate(10,3); 
 		diamond.Generate();
 		
 		//2nd triangle
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 
 		
 		// ADD FADE OUT FOR DIFFICULTY 1
 		if(difficulty > 0)
 		{
 			// Attaches fade-out only on harder settings, using values Awake set for this tier.
-			foreach(var gameObj in generatedItems)
+			foreach(var gameObj in fadeOutList)
 			{
 				gameObj.AddComponent<FadeOutAction>().
 					SetProperties(LevelProperties.fadeOutDistance, 

@@ -93,18 +93,18 @@ public class TrackBuilder5x2 : TrackBuilder
 		Triangle triangle = GetComponent<Triangle>();
 		Slash slash = GetComponent<Slash>();
 		
-		System.Collections.Generic.List<GameObject> generatedItems = 
+		System.Collections.Generic.List<GameObject> fadeOutList = 
 			new System.Collections.Generic.List<GameObject>();
 		
-		// Only follow range and thrust distance scale on harder settings; thrust height 5 and
+		// Only follow speed and thrust distance scale on harder settings; target distance 5 and
 		// speed 0.08 stay fixed.
-		float followPlayerOverXMaxDistance = 1.0f;
+		float followPlayerOverXSpeed = 1.0f;
 		float thrustAgainstPlayerActionDistance = 10.0f;
-		float thrustAgainstPlayerActionHeight = 5.0f;
+		float thrustAgainstPlayerActionTargetDistance = 5.0f;
 		float thrustAgainstPlayerActionSpeed = 0.08f;
 		if(difficulty > 0)
 		{
-			followPlayerOverXMaxDistance *= 1.2f;
+			followPlayerOverXSpeed *= 1.2f;
 			thrustAgainstPlayerActionDistance *= 1.5f;
 		}
 
@@ -113,14 +113,14 @@ public class TrackBuilder5x2 : TrackBuilder
 		wallSimple.patternStrafe(3, -1, thrustAgainstPlayerActionDistance, this); //parameters: +1 = to the right, -1 = to the left
 		// Two strafes in opposite directions back to back: three leftward, then two rightward.
 		wallSimple.patternStrafe(2, +1, thrustAgainstPlayerActionDistance, this);
-		generatedItems.Add(wallSimple.Generate(1));
+		fadeOutList.Add(wallSimple.Generate(1));
 		rampDown.Generate(2);
 		
 		// PATTERN 1
 		wallSimple.patternStrafeAlternate3(thrustAgainstPlayerActionDistance + 2, this);
 		rampDown.Generate(1);
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		
 		wallSimple.Generate(2).AddComponent<StrafeAction>().
 			SetProperties(1, thrustAgainstPlayerActionDistance, 0.05f);
@@ -136,7 +136,7 @@ public class TrackBuilder5x2 : TrackBuilder
 		groundSimple.Generate(4);
 		
 		wallSimple.Generate(0);
-		generatedItems.Add(wallSimple.Generate(4));
+		fadeOutList.Add(wallSimple.Generate(4));
 		wallSimple.Generate(2);
 		
 		// PATTERN 2
@@ -157,7 +157,7 @@ public class TrackBuilder5x2 : TrackBuilder
 		
 		wallSimple.patternStrafeAlternate2(thrustAgainstPlayerActionDistance, this);
 		
-		generatedItems.Add(wallSimple.Generate());
+		fadeOutList.Add(wallSimple.Generate());
 		groundSimple.Generate(1);
 		
 		// PATTERN 4
@@ -170,21 +170,21 @@ public class TrackBuilder5x2 : TrackBuilder
 			SetProperties(-1, thrustAgainstPlayerActionDistance, 0.05f);
 		groundSimple.Generate(2);
 		wallSimple.Generate().AddComponent<ThrustAgainstPlayerAction>().
-			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed);
+			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed);
 		groundSimple.Generate(2);
 		
 		wallSimple.Generate(Random.Range(1, 3)).AddComponent<StrafeAction>().
 			SetProperties(1, thrustAgainstPlayerActionDistance, 0.05f);
 		groundSimple.Generate(2);
 		wallSimple.Generate().AddComponent<ThrustAgainstPlayerAction>().
-			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed);
+			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed);
 		groundSimple.Generate(2);
 		
 		wallSimple.Generate(Random.Range(1, 3)).AddComponent<StrafeAction>().
 			SetProperties(-1, thrustAgainstPlayerActionDistance, 0.05f);
 		groundSimple.Generate(2);
 		wallSimple.Generate().AddComponent<ThrustAgainstPlayerAction>().
-			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed);
+			SetProperties(thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed);
 		groundSimple.Generate(2);
 		
 		wallSimple.Generate(Random.Range(1, 3)).AddComponent<StrafeAction>().
@@ -192,7 +192,7 @@ public class TrackBuilder5x2 : TrackBuilder
 		groundSimple.Generate(1);
 		
 		slash.patternThrust(2, thrustAgainstPlayerActionDistance,
-		                    thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed, this);
+		                    thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed, this);
 		
 		// PATTERN 5
 		
@@ -200,7 +200,7 @@ public class TrackBuilder5x2 : TrackBuilder
 		groundSimple.Generate(2);
 		
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		ramp.Generate(3);
 		
 		// Second pivot shift after the ramp; later pieces are placed relative to it.
@@ -210,17 +210,17 @@ public class TrackBuilder5x2 : TrackBuilder
 		groundSimple.Generate(8);
 		
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
-			SetProperties(20, followPlayerOverXMaxDistance);
+			SetProperties(20, followPlayerOverXSpeed);
 		
 		
 		// ADD FADE OUT FOR DIFFICULTY 1
 		if(difficulty > 0)
 		{
 			// Fade is added only on harder settings and only to the walls collected in
-			// generatedItems.
-			foreach(var gameObj in generatedItems)
+			// fadeOutList.
+			foreach(var gameObj in fadeOutList)
 			{
 				gameObj.AddComponent<FadeOutAction>().
 					SetProperties(LevelProperties.fadeOutDistance, 

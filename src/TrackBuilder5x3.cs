@@ -93,20 +93,20 @@ public class TrackBuilder5x3 : TrackBuilder
 		Triangle triangle = GetComponent<Triangle>();
 		Pyramid pyramid = GetComponent<Pyramid>();
 		
-		System.Collections.Generic.List<GameObject> generatedItems = 
+		System.Collections.Generic.List<GameObject> fadeOutList = 
 			new System.Collections.Generic.List<GameObject>();
 		
-		// Harder settings give follow range 1.2 × 1.2 = 1.44, thrust distance 16.5 and height 7.5;
-		// speed stays 0.08.
-		float followPlayerOverXMaxDistance = 1.2f;
+		// Harder settings give follow speed 1.2 × 1.2 = 1.44, thrust distance 16.5 and target
+		// distance 7.5; speed stays 0.08.
+		float followPlayerOverXSpeed = 1.2f;
 		float thrustAgainstPlayerActionDistance = 11.0f;
-		float thrustAgainstPlayerActionHeight = 5;
+		float thrustAgainstPlayerActionTargetDistance = 5;
 		float thrustAgainstPlayerActionSpeed = 0.08f;
 		if(difficulty > 0)
 		{
-			followPlayerOverXMaxDistance *= 1.2f;
+			followPlayerOverXSpeed *= 1.2f;
 			thrustAgainstPlayerActionDistance *= 1.5f;
-			thrustAgainstPlayerActionHeight *= 1.5f;
+			thrustAgainstPlayerActionTargetDistance *= 1.5f;
 		}
 
 		// PATTERN 0
@@ -121,20 +121,20 @@ public class TrackBuilder5x3 : TrackBuilder
 		wallSimple.patternFullWallStrafe(thrustAgainstPlayerActionDistance, -1, this);
 		
 		// Both walls join the fade list, so both fade on the hard setting.
-		generatedItems.Add(wallSimple.Generate(1));
-		generatedItems.Add(wallSimple.Generate(2));
+		fadeOutList.Add(wallSimple.Generate(1));
+		fadeOutList.Add(wallSimple.Generate(2));
 		
 		pyramid.patternFollow(3.5f, this);
 		groundSimple.Generate(10);
 		
 		// PATTERN 2
-		generatedItems.Add(wallSimple.Generate(2));
+		fadeOutList.Add(wallSimple.Generate(2));
 		
 		pyramid.patternFollow(3.5f, this);
 		groundSimple.Generate(4);
 		
 		slash.patternThrust(2, thrustAgainstPlayerActionDistance,
-		                    thrustAgainstPlayerActionHeight,
+		                    thrustAgainstPlayerActionTargetDistance,
 		                    thrustAgainstPlayerActionSpeed, this);
 		
 		groundSimple.Generate(3);
@@ -149,33 +149,33 @@ public class TrackBuilder5x3 : TrackBuilder
 		
 		groundSimple.Generate(2);
 		wallSimple.patternThrust(3, thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		
 		// PATTERN 4
 		portal.Generate(1, 1);
 		wallSimple.Generate(2);
 		
-		generatedItems.Add(wallSimple.Generate());
+		fadeOutList.Add(wallSimple.Generate());
 		pyramid.patternFollow(3, this);
 		
 		wallSimple.Generate();
 		// Random.Range(1, 3) yields 1 or 2, so each thrust pattern gets one of two counts.
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate();
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate();
 		wallSimple.patternFullWallStrafe(thrustAgainstPlayerActionDistance, 1, this);
 		
 		groundSimple.Generate(6);
-		triangle.patternFollow(followPlayerOverXMaxDistance);
+		triangle.patternFollow(followPlayerOverXSpeed);
 		
 		rampDown.Generate(1);
 		
@@ -183,24 +183,24 @@ public class TrackBuilder5x3 : TrackBuilder
 		portal.Generate(5, -10);
 		groundSimple.Generate(2);
 		wallSimple.Generate(new int[]{1, 3});
-		wallSimple.patternThrust(2, thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed);
+		wallSimple.patternThrust(2, thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate(new int[]{1, 3});
-		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionHeight, thrustAgainstPlayerActionSpeed);
+		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance, thrustAgainstPlayerActionTargetDistance, thrustAgainstPlayerActionSpeed);
 		
 		wallSimple.Generate();
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
-		generatedItems.Add(wallSimple.Generate());
+		fadeOutList.Add(wallSimple.Generate());
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate();
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		
 		rampDown.Generate(1);
@@ -210,11 +210,11 @@ public class TrackBuilder5x3 : TrackBuilder
 		wallSimple.Generate();
 		wallSimple.patternStrafe(Random.Range(1, 3), -1, thrustAgainstPlayerActionDistance, this);
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.patternStrafe(Random.Range(1, 3), 1, thrustAgainstPlayerActionDistance, this);
 		wallSimple.patternThrust(Random.Range(1, 3), thrustAgainstPlayerActionDistance,
-		                         thrustAgainstPlayerActionHeight,
+		                         thrustAgainstPlayerActionTargetDistance,
 		                         thrustAgainstPlayerActionSpeed);
 		wallSimple.Generate();
 		
@@ -224,7 +224,7 @@ public class TrackBuilder5x3 : TrackBuilder
 		{
 			// Fade runs after the whole layout, only for the collected walls and only on harder
 			// settings.
-			foreach(var gameObj in generatedItems)
+			foreach(var gameObj in fadeOutList)
 			{
 				gameObj.AddComponent<FadeOutAction>().
 					SetProperties(LevelProperties.fadeOutDistance, 

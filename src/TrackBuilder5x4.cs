@@ -103,44 +103,42 @@ public class TrackBuilder5x4 : TrackBuilder
         // Collects plain walls that get a FadeOutAction at the end when the difficulty is above
         // easy.
         var listOfObjectsToFade = new List<GameObject>();
-        float normalBarrierSpeed = 11f;
-        float fastBarrierSpeed = 5f;
-        // This local transparency value goes to the thrust patterns and is separate from
-        // LevelProperties.transparencySpeed, which is used for the fading walls.
-        float transparencySpeed = 0.04f;
+        float distanceFromPlayer = 11f;
+        float distanceFromTarget = 5f;
+        float thrustSpeed = 0.04f;
         float followPlayerSpeed = 3.5f;
-        // if not easy so, increase enemies speed
+        // if not easy, increase the follow speed and the thrust distances
         if (difficulty > DifficultyProperties.Level.Easy)
         {
             followPlayerSpeed *= 1.2f;
-            normalBarrierSpeed *= 1.5f;
-            fastBarrierSpeed *= 1.5f;
+            distanceFromPlayer *= 1.5f;
+            distanceFromTarget *= 1.5f;
         }
 
         pyramid.patternFollow(followPlayerSpeed, this);
 
-        wall.patternStrafeAlternate2(normalBarrierSpeed, this);
-        wall.patternThrustAndStrafe(3, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(2, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(2, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(1, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(0, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(3, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternStrafeAlternate3(normalBarrierSpeed, this);
+        wall.patternStrafeAlternate2(distanceFromPlayer, this);
+        wall.patternThrustAndStrafe(3, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(2, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(2, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(1, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(0, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(3, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternStrafeAlternate3(distanceFromPlayer, this);
 
         portal.Generate(1, 2, 2f, -2);
         ground.Generate(4);
 
         listOfObjectsToFade.Add(wall.Generate());
-        wall.patternStrafe(1, 1, normalBarrierSpeed, this);
-        wall.patternStrafe(3, -1, normalBarrierSpeed, this);
-        wall.patternStrafeAlternate2(normalBarrierSpeed, this);
+        wall.patternStrafe(1, 1, distanceFromPlayer, this);
+        wall.patternStrafe(3, -1, distanceFromPlayer, this);
+        wall.patternStrafeAlternate2(distanceFromPlayer, this);
         listOfObjectsToFade.Add(wall.Generate());
 
-        wall.patternThrustAndStrafe(3, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
+        wall.patternThrustAndStrafe(3, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
         listOfObjectsToFade.Add(wall.Generate());
 
-        wall.patternThrustAndStrafe(1, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
+        wall.patternThrustAndStrafe(1, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
         listOfObjectsToFade.Add(wall.Generate());
 
         portal.Generate(5f, 5);
@@ -148,27 +146,27 @@ public class TrackBuilder5x4 : TrackBuilder
 
         listOfObjectsToFade.Add(wall.Generate());
         // The int overload of Random.Range excludes its upper bound, so this passes 1 or 2.
-        wall.patternThrust(UnityEngine.Random.Range(1,3), normalBarrierSpeed, fastBarrierSpeed, transparencySpeed);
+        wall.patternThrust(UnityEngine.Random.Range(1,3), distanceFromPlayer, distanceFromTarget, thrustSpeed);
         listOfObjectsToFade.Add(wall.Generate());
 
-        wall.patternThrust(UnityEngine.Random.Range(1,3), normalBarrierSpeed, fastBarrierSpeed, transparencySpeed);
+        wall.patternThrust(UnityEngine.Random.Range(1,3), distanceFromPlayer, distanceFromTarget, thrustSpeed);
         listOfObjectsToFade.Add(wall.Generate());
 
-        wall.patternThrustAndStrafe(2, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
+        wall.patternThrustAndStrafe(2, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
         listOfObjectsToFade.Add(wall.Generate());
 
-        wall.patternThrustAndStrafe(0, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(1, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(2, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(1, -1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustAndStrafe(3, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
+        wall.patternThrustAndStrafe(0, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(1, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(2, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(1, -1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustAndStrafe(3, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 
         rampDown.Generate(1);
 
         // These pyramids use a fixed 3 and so do not get the difficulty scaling applied to
         // followPlayerSpeed.
         pyramid.patternFollow(3f, this);
-        wall.patternFullWallStrafe(normalBarrierSpeed, 1, this);
+        wall.patternFullWallStrafe(distanceFromPlayer, 1, this);
         pyramid.patternFollow(3f, this);
 
         rampDown.Generate(1);
@@ -178,8 +176,8 @@ public class TrackBuilder5x4 : TrackBuilder
         portal.Generate(5f, -3);
         ground.Generate(8);
 
-        wall.patternStrafeAlternate3(normalBarrierSpeed, this);
-        wall.patternThrust(UnityEngine.Random.Range(1,3), normalBarrierSpeed, fastBarrierSpeed, transparencySpeed);
+        wall.patternStrafeAlternate3(distanceFromPlayer, this);
+        wall.patternThrust(UnityEngine.Random.Range(1,3), distanceFromPlayer, distanceFromTarget, thrustSpeed);
 
         portal.Generate(1f, 2);
         ground.Generate(8);
@@ -188,19 +186,19 @@ public class TrackBuilder5x4 : TrackBuilder
         listOfObjectsToFade.Add(wall.Generate());
         // This wall thrusts at the player and is kept out of the fade list, so it never gets a
         // FadeOutAction.
-        wall.Generate(new int[]{0, 2, 4}, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(normalBarrierSpeed, fastBarrierSpeed, transparencySpeed);
+        wall.Generate(new int[]{0, 2, 4}, false).AddComponent<ThrustAgainstPlayerAction>().SetProperties(distanceFromPlayer, distanceFromTarget, thrustSpeed);
 
         ramp.Generate(new int[]{0, 2, 4});
         listOfObjectsToFade.Add(wall.Generate());
         listOfObjectsToFade.Add(wall.Generate());
-        wall.patternThrust(UnityEngine.Random.Range(1,3), normalBarrierSpeed, fastBarrierSpeed, transparencySpeed);
-        wall.patternStrafe(UnityEngine.Random.Range(1,3), 1, normalBarrierSpeed, this);
+        wall.patternThrust(UnityEngine.Random.Range(1,3), distanceFromPlayer, distanceFromTarget, thrustSpeed);
+        wall.patternStrafe(UnityEngine.Random.Range(1,3), 1, distanceFromPlayer, this);
         listOfObjectsToFade.Add(wall.Generate());
 
         rampDown.Generate(1);
 
-        wall.patternThrustThenOneStill(2, 2, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
-        wall.patternThrustThenOneStill(2, 3, 1, normalBarrierSpeed, fastBarrierSpeed, transparencySpeed, this);
+        wall.patternThrustThenOneStill(2, 2, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
+        wall.patternThrustThenOneStill(2, 3, 1, distanceFromPlayer, distanceFromTarget, thrustSpeed, this);
 
         // add fade out to some walls when not easy
         if (difficulty > DifficultyProperties.Level.Easy)

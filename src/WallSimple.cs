@@ -184,8 +184,8 @@ public class WallSimple : MonoBehaviour
 	public void patternFullWallSpin(float speed, float distanceFromPlayer = 20f)
 	{
 		GameObject rotWall = Generate(new int[]{}, false);
-		RotateAction rotateAction2 = rotWall.AddComponent<RotateAction>();
-		rotateAction2.SetProperties(distanceFromPlayer, speed, 0);
+		RotateAction rotateAction = rotWall.AddComponent<RotateAction>();
+		rotateAction.SetProperties(distanceFromPlayer, speed, 0);
 		
 		trackBuilder.GenerateGroundSimple(4);
 	}
@@ -392,10 +392,10 @@ public class WallSimple : MonoBehaviour
 	private GameObject Generate(GameObject obj, float shiftXRight, int totalLanesToFill)
 	{
 		GameObject item = trackBuilder.GenerateWithoutMovingPivot(obj);
-		Transform z = item.transform.GetChild(0);
+		Transform firstChild = item.transform.GetChild(0);
 		// Only the first child is widened, so a run of n lanes is n times the single-lane width
 		// while the parent keeps its pivot.
-		z.localScale = new Vector3(z.localScale.x * totalLanesToFill, z.localScale.y, z.localScale.z);
+		firstChild.localScale = new Vector3(firstChild.localScale.x * totalLanesToFill, firstChild.localScale.y, firstChild.localScale.z);
 		item.transform.position = new Vector3 (shiftXRight, trackBuilder.GetPivotY(), trackBuilder.GetPivotZ());
 		return item;
 
