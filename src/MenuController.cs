@@ -180,7 +180,7 @@ public class MenuController : MonoBehaviour {
     	Text textObject = message.GetComponent<Text>();
     	// Progress as a rounded percentage, for example 3 of 8 levels won gives 37.5, shown as
     	// 38%. A world with no levels divides by zero, which yields NaN and not an exception.
-    	textObject.text = Mathf.RoundToInt((lastLevelWon * 100f / numberOfLevels) * 1f) + "%";
+    	textObject.text = Mathf.RoundToInt(lastLevelWon * 100f / numberOfLevels) + "%";
 
 	    if (IsWorldRequirePurchase(GlobalProperties.selectedWorldNumber))
 	    {

@@ -31,11 +31,10 @@ public class PlayerCollisionTrigger : MonoBehaviour
 	{
 		if (!gameController.IsLevelOver())
 		{
-			string name = "game-over";
 			Dictionary<string, object> eventData = new Dictionary<string, object>();
 			eventData.Add("world-number", GlobalProperties.currentWorldNumber);
 			eventData.Add("level-number", GlobalProperties.currentLevelNumber);
-			UnityAnalytics.CustomEvent(name, eventData);
+			UnityAnalytics.CustomEvent("game-over", eventData);
 
 			PlayDieEffect();
 			gameController.GameOver();

@@ -12,7 +12,7 @@ public class RateApp : MonoBehaviour
 		HideButtons();
 		startTime = Time.time;
 		// Saved on show, so a quit without choosing still counts as shown.
-		PlayerPrefs.SetInt("rate-app-already-shown", 1);
+		PlayerPrefs.SetInt(GameController.PLAYER_PREF_RATE_APP_ALREADY_SHOWN, 1);
 		sceneLoader = GameObject.FindWithTag("SceneLoader").GetComponent<SceneLoader>();
 	}
 	

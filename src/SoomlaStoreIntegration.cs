@@ -35,10 +35,9 @@ public class SoomlaStoreIntegration : MonoBehaviour
 	public void onItemPurchased(PurchasableVirtualItem pvi, string payload) 
 	{
 		UpdatePurchaseInfo();
-		string name = "purchase";
 		Dictionary<string, object> eventData = new Dictionary<string, object>();
 		eventData.Add("product", PolygonRun2Store.NO_ADS_UNLOCK_ALL_PRODUCT_ID);
-		UnityAnalytics.CustomEvent(name, eventData);
+		UnityAnalytics.CustomEvent("purchase", eventData);
 	}
 	
 	public void onRestoreTransactionsFinished(bool success) 

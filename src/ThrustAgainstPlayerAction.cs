@@ -60,11 +60,9 @@ public class ThrustAgainstPlayerAction : MonoBehaviour
 	{
 		Vector3 localPosition = child.transform.localPosition;
 
-		float z = localPosition.z;
-		z = z - speed;
 		// Eases local z toward 0 by a fraction speed of the remaining distance each frame; with
 		// speed 0.1 and z 10, z goes 9, 8.1, and so on.
-		z = Mathf.Lerp(localPosition.z, 0, speed);
+		float z = Mathf.Lerp(localPosition.z, 0, speed);
 		child.transform.localPosition = new Vector3(localPosition.x, localPosition.y, z);
 	}
 

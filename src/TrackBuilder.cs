@@ -197,13 +197,9 @@ public abstract class TrackBuilder : MonoBehaviour
 
 	public GameObject GenerateEmptyObjectAtPivot(string name)
 	{
-		return new GameObject(name)
-		{
-			transform =
-			{
-				position = new Vector3(0f, pivotY, pivotZ)
-			}
-		};
+		GameObject emptyObject = new GameObject(name);
+		emptyObject.transform.position = new Vector3(0f, pivotY, pivotZ);
+		return emptyObject;
 	}
 
     public float GetPivotZ()

@@ -82,7 +82,7 @@ public class TrackBuilder2x1 : TrackBuilder
 
         GetComponent<RampDown>().Generate(3);
         GetComponent<GroundSimple>().Generate(2);
-        // Places two Slash pieces in a row; the false argument is passed as shown.
+        // Places two Slash pieces in a row.
         GetComponent<Slash>().GenerateConsecutives(2, false);
         GetComponent<GroundSimple>().Generate(3);
         GetComponent<RampDown>().Generate(3);

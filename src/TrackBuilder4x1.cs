@@ -85,8 +85,7 @@ public class TrackBuilder4x1 : TrackBuilder
 		// Added to the list so it fades only in the harder variant.
 		fadeOutList.Add(wallSimpleBuilder.Generate(0, false));
 		GetComponent<GroundSimple>().Generate(4);
-		// Arguments are passed as given; each Generate call places its piece after the previous
-		// one.
+		// Each Generate call places its piece after the previous one.
 		portalBuilder.Generate(1, 3, 3f, -1);
 		GetComponent<GroundSimple>().Generate(2);
 		wallSimpleBuilder.Generate();

@@ -140,8 +140,7 @@ public class TrackBuilder5x1 : TrackBuilder
 		groundSimple.Generate(5);
 		
 		// PATTERN 5
-		GameObject obj = triangle.Generate();
-		obj.AddComponent<FollowPlayerOverXAction>().
+		triangle.Generate().AddComponent<FollowPlayerOverXAction>().
 			SetProperties(20, followPlayerOverXSpeed);
 		portal.Generate(10,3); 
 		diamond.Generate();

@@ -121,7 +121,7 @@ public class WallSimple : MonoBehaviour
 		}
 
 		//simple wall of 1 gap at the end
-		GameObject stillWall = Generate(endGap, false);
+		Generate(endGap, false);
 	}
 
 	public void patternFullWallStrafe(float distanceFromPlayer, int lanes, TrackBuilder trackBuilder)
